@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Data.SqlTypes;
 using Microsoft.SqlServer.Server;
 
-public class TVLog : IEnumerator, IEnumerable
+public class TVLog : IEnumerator, IEnumerable, IDisposable
 {
 	EventLog m_ev;
 	EventLogEntryCollection m_evc;
@@ -43,7 +43,7 @@ public class TVLog : IEnumerator, IEnumerable
 			{
 				return (m_evc[m_iRow]);
 			}
-			catch (Exception)
+			catch (Exception) when (m_iRow < 0 || m_iRow > m_iLimit)
 			{
 				return null;
 			}
@@ -53,6 +53,11 @@ public class TVLog : IEnumerator, IEnumerable
 	public void Reset()
 	{
 		m_iRow = -1;
+	}
+
+	public void Dispose()
+	{
+		m_ev.Dispose();
 	}
 	
 	[Microsoft.SqlServer.Server.SqlFunction(FillRowMethodName="FillRow", 

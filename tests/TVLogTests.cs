@@ -27,15 +27,18 @@ public class TVLogTests
 	}
 
 	[Fact]
-	public void EmptyLogPastTheEndAndReset()
+	public void EmptyLogPastTheEndResetAndCleared()
 	{
 		Assert.False(TVLog.InitMethod2(NewLog()).GetEnumerator().MoveNext());
-		IEnumerator rows = TVLog.InitMethod2(NewLog("only")).GetEnumerator();
+		string name = NewLog("only");
+		IEnumerator rows = TVLog.InitMethod2(name).GetEnumerator();
 		Assert.True(rows.MoveNext());
 		Assert.False(rows.MoveNext());
 		Assert.Null(rows.Current);
 		rows.Reset();
 		Assert.True(rows.MoveNext());
 		Assert.Equal("only", ((EventLogEntry)rows.Current).Message);
+		new EventLog(name).Clear();
+		Assert.ThrowsAny<Exception>(() => rows.Current);
 	}
 }
