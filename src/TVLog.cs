@@ -70,16 +70,16 @@ public class TVLog : IEnumerator, IEnumerable, IDisposable
 	public static void FillRow(Object obj, out SqlDateTime Time, out SqlString Message, out SqlString Category, out SqlInt32 InstanceID)
 	{
 		EventLogEntry e = (EventLogEntry)obj;
-		Time = (SqlDateTime)e.TimeGenerated;
+		Time = e.TimeGenerated;
 		if (e.Message.Length > 1000)
 		{
-			Message = (SqlString)e.Message.Substring(0, 1000);
+			Message = e.Message.Substring(0, 1000);
 		}
 		else
 		{
-			Message = (SqlString)e.Message;
+			Message = e.Message;
 		}
-		Category = (SqlString)e.Category;
-		InstanceID = (SqlInt32)(int)e.InstanceId;
+		Category = e.Category;
+		InstanceID = (int)e.InstanceId;
 	}
 }
